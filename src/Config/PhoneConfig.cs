@@ -10,8 +10,8 @@ namespace TalnoRix.Config
     {
         public static bool IsTrial
         {
-            // Always reports the trial edition, regardless of the marketplace license.
-            get { return true; }
+            // Reports the trial edition as the marketplace license tells it.
+            get { return new LicenseInformation().IsTrial(); }
         }
 
         public static string GetResourceValue(string key)

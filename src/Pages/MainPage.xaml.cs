@@ -67,7 +67,7 @@ namespace TalnoRix.Pages
         private ScrollViewer GetScrollViewer(UIElement element)
         {
             // Searches the visual tree depth first for the first ScrollViewer; returns null if
-            // none is found among the direct children.
+            // there is none.
             int childrenCount = System.Windows.Media.VisualTreeHelper.GetChildrenCount(element);
             for (int i = 0; i < childrenCount; i++)
             {
@@ -77,7 +77,9 @@ namespace TalnoRix.Pages
                 }
                 else
                 {
-                    GetScrollViewer(System.Windows.Media.VisualTreeHelper.GetChild(element, i) as UIElement);
+                    ScrollViewer found = GetScrollViewer(System.Windows.Media.VisualTreeHelper.GetChild(element, i) as UIElement);
+                    if (found != null)
+                        return found;
                 }
             }
             return null;

@@ -248,8 +248,8 @@ namespace TalnoRix.ViewModels
             IsLoading = true;
 
             // set the offset to the next page number
-            Request.Image.Offset = Request.Image.Offset + Request.Image.Count + 1;
-            // With Count 15 the offset steps 0, 16, 32..., because each step adds Count plus one.
+            Request.Image.Offset = Request.Image.Offset + Request.Image.Count;
+            // With Count 15 the offset steps 0, 15, 30...
             Request.Image.OffsetSpecified = true;
 
             // The request object is reused, so only the offset differs between pages.

@@ -91,6 +91,8 @@ namespace TalnoRix.ViewModels
                     ImageConfig.Instance.SetFilterValue("Size:", (value == null ? null : value.ToString()));
                     Width = null;
                     Height = null;
+                    // The custom size is cleared, so its check box must follow.
+                    RaiseNotifyPropertyChanged("IsCustomSize");
                     RaiseNotifyPropertyChanged("Size");
                 }
             }
@@ -208,6 +210,8 @@ namespace TalnoRix.ViewModels
         public void SetDefaultSettings()
         {
             ImageConfig.Instance.SetDefaults();
+            // An empty name tells the bindings that every property has changed.
+            RaiseNotifyPropertyChanged(String.Empty);
         }
 
         /// <summary>
