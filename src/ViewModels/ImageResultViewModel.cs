@@ -196,6 +196,7 @@ namespace TalnoRix.ViewModels
                 // The filter text must match an AdultOption name, ignoring case, or Enum.Parse
                 // throws and the catch below resets IsLoading.
                 Request.Adult = (AdultOption)Enum.Parse(typeof(AdultOption), ImageConfig.Instance.GetFilterValue("Adult:"), true);
+                Request.AdultSpecified = true;
                 Request.Sources = new SourceType[] { SourceType.Image };
 
                 // append wallpaper to the search text if wallpaper filter is enabled

@@ -75,7 +75,7 @@ namespace WindowsPhone
         public static bool WaitIdle(int timeoutMilliseconds = 30000)
         {
             DateTime end = DateTime.Now.AddMilliseconds(timeoutMilliseconds);
-            while (Run(() => UiContext.pendingOperations) > 0 || UiContext.queue.Count > 0)
+            while (Run(() => UiContext.pendingOperations > 0 || UiContext.queue.Count > 0))
             {
                 if (DateTime.Now > end)
                     return false;
