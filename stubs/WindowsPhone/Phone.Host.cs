@@ -52,6 +52,8 @@ namespace WindowsPhone
         /// <summary>Runs on the UI thread and returns its result; an exception is thrown again here.</summary>
         public static T Run<T>(Func<T> func)
         {
+            if (Current == UiContext)
+                return func();
             T result = default(T);
             Exception error = null;
             using (var done = new ManualResetEventSlim())

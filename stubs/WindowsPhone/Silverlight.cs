@@ -417,8 +417,9 @@ namespace System.Windows.Controls
             get { return itemsSource; }
             set
             {
+                if (itemsSource != value)
+                    selectedItem = null;
                 itemsSource = value;
-                selectedItem = null;
             }
         }
 
@@ -444,7 +445,7 @@ namespace System.Windows.Controls
         public int SelectedIndex
         {
             get { return Shown.IndexOf(SelectedItem); }
-            set { SelectedItem = value < 0 ? null : Shown[value]; }
+            set { SelectedItem = value < 0 || value >= Shown.Count ? null : Shown[value]; }
         }
 
         public event EventHandler<SelectionChangedEventArgs> SelectionChanged;
