@@ -272,8 +272,6 @@ namespace System.Windows.Controls
         }
 
         internal void NavigatedTo(NavigationEventArgs e) => OnNavigatedTo(e);
-
-        internal override string Describe() => GetType().FullName;
     }
 
     public class Panel : FrameworkElement

@@ -135,7 +135,7 @@ namespace System.Windows
                 return Enum.Parse(type, value.ToString());
             if (type == typeof(Uri))
                 return new Uri(value.ToString(), UriKind.RelativeOrAbsolute);
-            return type == typeof(string) || type == typeof(object) ? value.ToString() : Convert.ChangeType(value, type, CultureInfo.InvariantCulture);
+            return type == typeof(string) ? value.ToString() : Convert.ChangeType(value, type, CultureInfo.InvariantCulture);
         }
     }
 }
