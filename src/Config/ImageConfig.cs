@@ -66,8 +66,9 @@ namespace TalnoRix.Config
         /// </summary>
         public string[] GetFilters()
         {
-            return FilterKeys.Where(key => !String.IsNullOrEmpty(GetFilterValue(key)))
-                             .Select(key => key + GetFilterValue(key)).ToArray();
+            return FilterKeys.Select(key => new { Key = key, Value = GetFilterValue(key) })
+                             .Where(filter => !String.IsNullOrEmpty(filter.Value))
+                             .Select(filter => filter.Key + filter.Value).ToArray();
         }
     }
 }
