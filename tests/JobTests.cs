@@ -120,6 +120,17 @@ namespace TalnoRix.Tests
             Assert.True(Images.IsEnd);
             Phone.Scroll("Results");
             Assert.Equal(2, Regex.Matches(phone.TakeOutput(), "search appid").Count);
+
+            Search("flower");
+            Phone.Run(() =>
+            { // a new search while the next page is still on its way
+                Phone.Scroll("Results");
+                Phone.Type("SearchText", "beach");
+                Phone.Key("SearchText", Key.Enter);
+            });
+            Assert.True(Phone.WaitIdle());
+            Assert.NotEmpty(FileNames());
+            Assert.All(FileNames(), name => Assert.StartsWith("beach", name));
         }
 
         [Fact]
@@ -143,6 +154,24 @@ namespace TalnoRix.Tests
             Assert.Equal(2, saved.Length);
             byte[] original = File.ReadAllBytes(Path.Combine(phone.Catalogue, "flower-01-red-color-photo.png"));
             Assert.All(saved, file => Assert.Equal(original, File.ReadAllBytes(file)));
+
+            File.Copy(Path.Combine(phone.Catalogue, "flower-01-red-color-photo.png"), Path.Combine(phone.Catalogue, "tulip"));
+            File.Copy(Path.Combine(phone.Catalogue, "flower-01-red-color-photo.png"), Path.Combine(phone.Catalogue, "tulip.red.png"));
+            phone.Bing.Dispose();
+            phone.StartBing();
+            Phone.Back();
+            Search("tulip");
+            Phone.Tap("Results", 0);
+            Assert.True(Phone.Click("download"));
+            Assert.True(Phone.Click("download"));
+            Phone.Tap("Results", 1);
+            Assert.True(Phone.Click("download"));
+            Assert.True(Phone.Click("download"));
+            Assert.Collection(Directory.GetFiles(MediaLibrary.SavedPicturesFolder, "tulip*").Select(Path.GetFileName).OrderBy(name => name, StringComparer.Ordinal),
+                name => Assert.Equal("tulip", name),
+                name => Assert.Equal("tulip.red.png", name),
+                name => Assert.Matches(@"^tulip\.red\d+\.png$", name),
+                name => Assert.Matches(@"^tulip\d+$", name));
         }
 
         [Fact]

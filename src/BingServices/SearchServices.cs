@@ -217,7 +217,7 @@ namespace TalnoRix.BingServices {
             }
         }
         
-        public void SearchAsync(TalnoRix.BingServices.SearchRequest parameters) {
+        public void SearchAsync(TalnoRix.BingServices.SearchRequest parameters, object userState) {
             if ((this.onBeginSearchDelegate == null)) {
                 this.onBeginSearchDelegate = new BeginOperationDelegate(this.OnBeginSearch);
             }
@@ -228,7 +228,7 @@ namespace TalnoRix.BingServices {
                 this.onSearchCompletedDelegate = new System.Threading.SendOrPostCallback(this.OnSearchCompleted);
             }
             base.InvokeAsync(this.onBeginSearchDelegate, new object[] {
-                        parameters}, this.onEndSearchDelegate, this.onSearchCompletedDelegate, null);
+                        parameters}, this.onEndSearchDelegate, this.onSearchCompletedDelegate, userState);
         }
     }
 }

@@ -163,7 +163,7 @@ namespace TalnoRix.Pages
         private void Download_Click(object sender, EventArgs e)
         {
             // Saved pictures are scanned below to avoid duplicate names.
-            MediaLibrary library = new MediaLibrary();
+            using MediaLibrary library = new MediaLibrary();
 
             // Get the selected item
             DisplayImageViewModel imageItem = this.Results.SelectedValue as DisplayImageViewModel;
@@ -181,17 +181,19 @@ namespace TalnoRix.Pages
             }
 
             // A clash is renamed by inserting the current ticks before the extension, e.g.
-            // "cat.jpg" becomes "cat634...jpg" with the ticks in between.
+            // "cat.jpg" becomes "cat634...jpg" with the ticks in between; a name without one ends
+            // with them.
             string newFileName = imageItem.FileName;
             // Rename the picture if a picture with the same name already exists
             if (library.SavedPictures.Where(item => item.Name == newFileName).Count() != 0)
             {
-                string[] fileArr = newFileName.Split('.');
-                newFileName = fileArr[0] + DateTime.Now.Ticks + "." + fileArr[1];
+                int extension = newFileName.LastIndexOf('.');
+                newFileName = extension < 0 ? newFileName + DateTime.Now.Ticks : newFileName.Insert(extension, DateTime.Now.Ticks.ToString());
             }
 
             // Save the picture to library...
-            library.SavePicture(newFileName, imageItem.GetStream());
+            using (System.IO.Stream picture = imageItem.GetStream())
+                library.SavePicture(newFileName, picture);
 
             // ...and notify user
             ViewModel.ShowMessage("Image downloaded to library.");

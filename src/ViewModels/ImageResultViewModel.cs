@@ -225,7 +225,7 @@ namespace TalnoRix.ViewModels
                 // Removing first keeps exactly one subscription on the shared client; adding alone
                 // would run SearchCompleted once per earlier search.
                 Client.SearchCompleted += SearchCompleted;
-                Client.SearchAsync(Request);
+                Client.SearchAsync(Request, Request);
             }
             catch (Exception)
             {
@@ -254,7 +254,7 @@ namespace TalnoRix.ViewModels
             Request.Image.OffsetSpecified = true;
 
             // The request object is reused, so only the offset differs between pages.
-            Client.SearchAsync(Request);
+            Client.SearchAsync(Request, Request);
         }
 
         /// <summary>
@@ -285,6 +285,10 @@ namespace TalnoRix.ViewModels
         /// <param name="e">The <see cref="TalnoRix.BingServices.SearchCompletedEventArgs"/> instance containing the event data.</param>
         private void SearchCompleted(object sender, SearchCompletedEventArgs e)
         {
+            // A response to an earlier search's request is dropped, so it neither adds to the new
+            // results nor clears IsLoading while the new request is pending.
+            if (e.UserState != Request)
+                return;
             try
             {
                 // A cancelled call returns without messages, but the finally block still clears
@@ -313,12 +317,14 @@ namespace TalnoRix.ViewModels
                     return;
                 }
 
-                // An empty page also reaches here when paging past the last result, so the message
-                // can appear after results are already shown.
+                // An empty page past the last result ends the search; the message is shown only for
+                // the first page.
                 if (e.Result == null || e.Result.Image == null ||
                     e.Result.Image.Results == null || e.Result.Image.Results.Length == 0)
                 { // no results
-                    ShowMessage("No search results.");
+                    IsEnd = true;
+                    if (Request.Image.Offset == 0)
+                        ShowMessage("No search results.");
                     return;
                 }
 

@@ -161,8 +161,11 @@ namespace Microsoft.Xna.Framework.Media
     }
 
     /// <summary>The picture library; saved pictures go to "Saved Pictures" in the user's pictures folder.</summary>
-    public class MediaLibrary
+    public class MediaLibrary : IDisposable
     {
+        /// <summary>Holds no open handle here: each call reads or writes the folder and closes it.</summary>
+        public void Dispose() { }
+
         public static string SavedPicturesFolder => Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.MyPictures, Environment.SpecialFolderOption.Create), "Saved Pictures");
 
         public IEnumerable<Picture> SavedPictures =>
