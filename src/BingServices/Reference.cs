@@ -426,11 +426,11 @@ namespace TalnoRix.BingServices {
         
         private uint offsetField;
         
-        private bool offsetSpecifiedField;
+        private bool offsetFieldSpecified;
         
         private uint countField;
         
-        private bool countSpecifiedField;
+        private bool countFieldSpecified;
         
         private string[] filtersField;
         
@@ -448,10 +448,10 @@ namespace TalnoRix.BingServices {
         [System.Xml.Serialization.XmlIgnoreAttribute()]
         public bool OffsetSpecified {
             get {
-                return this.offsetSpecifiedField;
+                return this.offsetFieldSpecified;
             }
             set {
-                this.offsetSpecifiedField = value;
+                this.offsetFieldSpecified = value;
                 this.RaisePropertyChanged("OffsetSpecified");
             }
         }
@@ -470,10 +470,10 @@ namespace TalnoRix.BingServices {
         [System.Xml.Serialization.XmlIgnoreAttribute()]
         public bool CountSpecified {
             get {
-                return this.countSpecifiedField;
+                return this.countFieldSpecified;
             }
             set {
-                this.countSpecifiedField = value;
+                this.countFieldSpecified = value;
                 this.RaisePropertyChanged("CountSpecified");
             }
         }

@@ -118,10 +118,10 @@ namespace TalnoRix.Pages
             }
 
             // The sender is the ScrollViewer this handler was attached to in Results_Loaded.
-            var sv = sender as ScrollViewer;
+            var scrollViewer = sender as ScrollViewer;
             // following condition checks to see if the page is already not loading, if the page 
             // has not already reached its end and if the scroll in vertically done
-            if (!ViewModel.IsLoading && !ViewModel.IsEnd && (int)sv.VerticalOffset >= (int)sv.ScrollableHeight - 5)
+            if (!ViewModel.IsLoading && !ViewModel.IsEnd && (int)scrollViewer.VerticalOffset >= (int)scrollViewer.ScrollableHeight - 5)
                 ViewModel.SearchNext();
         }
 
@@ -132,12 +132,11 @@ namespace TalnoRix.Pages
         /// <returns></returns>
         private ScrollViewer GetScrollViewer(UIElement element)
         {
-            // Return the element if it is a ScrollViewer.
-            int q = VisualTreeHelper.GetChildrenCount(element);
+            int childrenCount = VisualTreeHelper.GetChildrenCount(element);
 
             // Depth-first search: the first ScrollViewer found among the descendants is returned;
             // null when there is none.
-            for (int i = 0; i < q; i++)
+            for (int i = 0; i < childrenCount; i++)
             {
                 if (VisualTreeHelper.GetChild(element, i) is ScrollViewer)
                 {
@@ -187,8 +186,8 @@ namespace TalnoRix.Pages
             // Rename the picture if a picture with the same name already exists
             if (library.SavedPictures.Where(item => item.Name == newFileName).Count() != 0)
             {
-                int extension = newFileName.LastIndexOf('.');
-                newFileName = extension < 0 ? newFileName + DateTime.Now.Ticks : newFileName.Insert(extension, DateTime.Now.Ticks.ToString());
+                int extensionIndex = newFileName.LastIndexOf('.');
+                newFileName = extensionIndex < 0 ? newFileName + DateTime.Now.Ticks : newFileName.Insert(extensionIndex, DateTime.Now.Ticks.ToString());
             }
 
             // Save the picture to library...

@@ -22,7 +22,7 @@ namespace TalnoRix.ViewModels
 
         #region Members
         /// <summary>
-        /// Store the ble is currently loading
+        /// Whether a search is currently loading
         /// </summary>
         private bool isLoadingValue;
 
