@@ -209,8 +209,7 @@ namespace TalnoRix.ViewModels
                 // creating image request and passing required parameters
                 Request.Image = new ImageRequest();
                 Request.Image.Filters = ImageConfig.Instance.GetFilters();
-                // Page size 15 must match the end-of-results check in SearchCompleted, which
-                // treats fewer than 15 results as the last page.
+                // SearchCompleted treats a page with fewer results than Count as the last page.
                 Request.Image.Count = 15;
                 Request.Image.CountSpecified = true;
                 Request.Image.Offset = 0;
@@ -329,7 +328,7 @@ namespace TalnoRix.ViewModels
                 }
 
                 // A short page marks the end so the scroll handler stops requesting more.
-                if (e.Result.Image.Results.Length < 15)
+                if (e.Result.Image.Results.Length < Request.Image.Count)
                 { // end of search
                     IsEnd = true;
                 }

@@ -86,9 +86,7 @@ namespace TalnoRix.ViewModels
                 // stays stored.
                 if (Size != value)
                 {
-                    // A null value is stored as null rather than converted, clearing the "Size:"
-                    // entry.
-                    ImageConfig.Instance.SetFilterValue("Size:", (value == null ? null : value.ToString()));
+                    ImageConfig.Instance.SetFilterValue("Size:", value);
                     Width = null;
                     Height = null;
                     // The custom size is cleared, so its check box must follow.
